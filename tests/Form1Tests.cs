@@ -58,10 +58,10 @@ namespace DelFast.Tests {
                         dialog.DialogResult = DialogResult.Cancel;
                         continue;
                     }
-                    if (dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) is FieldInfo text)
-                        texts.Add((string)text.GetValue(dialog));
+                    var message = (string)dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog);
+                    if (message != null) texts.Add(message);
                     try {
-                        if (seen.Count > answers.Length) throw new InvalidOperationException($"Unexpected dialog: {texts.LastOrDefault() ?? dialog.Text}");
+                        if (seen.Count > answers.Length) throw new InvalidOperationException($"Unexpected dialog: {message ?? dialog.Text}");
                         answers[seen.Count - 1](dialog);
                     } catch (Exception ex) {
                         failure ??= ex;
@@ -79,7 +79,7 @@ namespace DelFast.Tests {
         private static Action<Form> Press(string label) =>
             dialog => dialog.Controls.OfType<Button>().First(b => b.Text == label).PerformClick();
 
-        /// <summary>Walks the folder dialog's tree from My Computer down to the folder, then OK.</summary>
+        /// <summary>Walks the folder dialog's tree from its root through My Computer down to the folder, then OK.</summary>
         private static Action<Form> PickFolder(string path) => dialog => {
             var tree = dialog.Controls.OfType<TreeView>().Single();
             TreeNode node = tree.Nodes[0];
@@ -212,14 +212,14 @@ namespace DelFast.Tests {
 
         [Test]
         public void GenerateBenchmarkFilesOverExistingFolderAsksFirst() {
-            string marker = Path.Combine(NewFolder("BenchmarkFiles"), "content.txt");
+            string baseDir = NewFolder("BenchmarkFiles"), marker = Path.Combine(baseDir, "content.txt");
 
             Generate(Press("No"));
-            Assert.That(Directory.GetFileSystemEntries(Path.GetDirectoryName(marker)), Is.EqualTo(new[] { marker }));
+            Assert.That(Directory.GetFileSystemEntries(baseDir), Is.EqualTo(new[] { marker }));
 
             Generate(Press("Yes"), Press("OK"));
             Assert.That(File.Exists(marker), Is.False);
-            AssertBenchmarkFiles(Path.GetDirectoryName(marker));
+            AssertBenchmarkFiles(baseDir);
         }
     }
 }
