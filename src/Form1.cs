@@ -70,8 +70,10 @@ namespace DelFast {
             if (MessageBox.Show($"Are you sure you want to delete {_selectedFiles.Count} files?", "Confirm Deletion", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
                 Stopwatch stopwatch = Stopwatch.StartNew();
                 foreach (string file in _selectedFiles) {
-                    // File.Delete refuses read-only files, so the attributes are reset first. A
-                    // missing file throws here.
+                    // A file deleted by an earlier try that stopped partway, or by anything else, is
+                    // skipped, so a retry can finish and clear the set.
+                    if (!File.Exists(file)) continue;
+                    // File.Delete refuses read-only files, so the attributes are reset first.
                     File.SetAttributes(file, FileAttributes.Normal);
                     File.Delete(file);
                 }

@@ -183,6 +183,19 @@ namespace DelFast.Tests {
             Assert.That(Button("btnDeleteAllFiles").Enabled, Is.False);
         }
 
+        [Test]
+        public void DeleteFilesSkipsSelectedFileAlreadyGone() {
+            string gone = NewFile("gone.txt"), kept = NewFile("kept.txt");
+            Click(Button("btnFileSelection"), PickFiles(gone, kept), Press("OK"));
+            File.Delete(gone);
+
+            var texts = Click(Button("btnDeleteAllFiles"), Press("Yes"), Press("OK"));
+
+            Assert.That(texts[1], Does.StartWith("Selected files deleted successfully!"));
+            Assert.That(File.Exists(kept), Is.False);
+            Assert.That(Button("btnDeleteAllFiles").Enabled, Is.False);
+        }
+
         private List<string> Generate(params Action<Form>[] answers) {
             string before = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(_temp);
