@@ -185,14 +185,14 @@ namespace DelFast.Tests {
 
         [Test]
         public void DeleteFilesSkipsSelectedFileAlreadyGone() {
-            string gone = NewFile("gone.txt"), kept = NewFile("kept.txt");
-            Click(Button("btnFileSelection"), PickFiles(gone, kept), Press("OK"));
+            string gone = NewFile("gone.txt"), other = NewFile("other.txt");
+            Click(Button("btnFileSelection"), PickFiles(gone, other), Press("OK"));
             File.Delete(gone);
 
             var texts = Click(Button("btnDeleteAllFiles"), Press("Yes"), Press("OK"));
 
             Assert.That(texts[1], Does.StartWith("Selected files deleted successfully!"));
-            Assert.That(File.Exists(kept), Is.False);
+            Assert.That(File.Exists(other), Is.False);
             Assert.That(Button("btnDeleteAllFiles").Enabled, Is.False);
         }
 
