@@ -66,7 +66,7 @@ namespace DelFast {
             this.btnGenBenchmarkFiles.Click += new System.EventHandler(this.btnGenerateBenchmarkFilesClick);
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(34)))), ((int)(((byte)(34)))));
+            this.BackColor = System.Drawing.Color.FromArgb(34, 34, 34);
             this.ClientSize = new System.Drawing.Size(242, 110);
             this.Controls.Add(this.btnGenBenchmarkFiles);
             this.Controls.Add(this.btnDeleteAllFiles);
